@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using BombAirplanes;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
