@@ -17,7 +17,11 @@ namespace BombAirplanes
         protected override void OnBackKeyPress(CancelEventArgs e)
         {
             
-            NavigationService.GoBack();
+            if (NavigationService.CanGoBack)
+            {
+                NavigationService.GoBack();
+                e.Cancel = true;
+            }
             base.OnBackKeyPress(e);
         }
     }

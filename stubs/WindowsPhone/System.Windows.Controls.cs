@@ -71,6 +71,8 @@ namespace System.Windows.Navigation
 
         public bool Navigate(Uri source) => frame.Navigate(source);
 
+        public bool CanGoBack => frame.CanGoBack;
+
         public void GoBack() => frame.GoBack();
     }
 

@@ -82,6 +82,8 @@ namespace BombAirplanes.Tests
             }
 
             phone.Back();
+            Assert.StartsWith("GamePage", phone.Screen());
+            phone.Back();
             Assert.StartsWith("MainPage", phone.Screen());
         }
 
