@@ -285,7 +285,7 @@ namespace BombAirplanes
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            GraphicsDeviceExtensions.SetSharingMode(SharedGraphicsDeviceManager.Current.GraphicsDevice, true);
+            SharedGraphicsDeviceManager.Current.GraphicsDevice.SetSharingMode(true);
             spriteBatch = new SpriteBatch(SharedGraphicsDeviceManager.Current.GraphicsDevice);
             if (this.bgTexture == null){
                 this.bgTexture = contentManager.Load<Texture2D>("SkyBackground");
@@ -301,7 +301,7 @@ namespace BombAirplanes
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
             this.timer.Stop();
-            GraphicsDeviceExtensions.SetSharingMode(SharedGraphicsDeviceManager.Current.GraphicsDevice, false);
+            SharedGraphicsDeviceManager.Current.GraphicsDevice.SetSharingMode(false);
             base.OnNavigatedFrom(e);
         }
 
