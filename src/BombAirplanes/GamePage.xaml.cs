@@ -371,8 +371,8 @@ namespace BombAirplanes
             for (int i = 0; i < 10; i++){
                 for (int j = 0; j < 10; j++){
                     if (grid[j, i] >= 10){
-                        int xDraw = (i) * 40 + BOARDX+2;
-                        int yDraw = (j) * 40 + BOARDY+2;
+                        int xDraw = i * GRID_WIDTH + BOARDX+2;
+                        int yDraw = j * GRID_WIDTH + BOARDY+2;
                         if (grid[j, i] - 10 == NORMAL_GRID){
                             spriteBatch.Draw(nohitTexture, new Vector2(xDraw, yDraw), Color.White);
                         }
@@ -384,8 +384,8 @@ namespace BombAirplanes
                         }
                     }
                     else if (isWin){
-                        int xDraw = (i) * 40 + BOARDX + 2;
-                        int yDraw = (j) * 40 + BOARDY + 2;
+                        int xDraw = i * GRID_WIDTH + BOARDX + 2;
+                        int yDraw = j * GRID_WIDTH + BOARDY + 2;
                         if (grid[j, i] == NORMAL_GRID){
                             spriteBatch.Draw(nohitTexture, new Vector2(xDraw, yDraw), Color.White);
                         }
