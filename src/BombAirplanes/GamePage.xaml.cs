@@ -344,7 +344,7 @@ namespace BombAirplanes
                 step++;
                 if (grid[y_index, x_index] == HEAD_GRID){
                     hit++;
-                    isWin = (hit == 3) ?true:false;
+                    isWin = hit == 3;
                 }
                 else if (grid[y_index, x_index] == NORMAL_GRID){
                     nohit++;
